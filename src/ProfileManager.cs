@@ -30,7 +30,7 @@ public class ProfileManager : Singleton<ProfileManager>
 
     public void SetSelectedPlayer(Player player)
     {
-        // Null, or the player already selected, stores an empty name instead.
+        // Null, or the player already selected, clears the selection instead.
         if (player != null && selectedPlayer != player)
         {
             selectedPlayer = player;
@@ -38,6 +38,7 @@ public class ProfileManager : Singleton<ProfileManager>
         }
         else
         {
+            selectedPlayer = null;
             PlayerPrefs.SetString("SelectedPlayer", string.Empty);
         }
         // Refreshes the menu on every call, including the clearing branch.

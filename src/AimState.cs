@@ -1,0 +1,7 @@
+public enum AimState
+{
+	NotAiming,
+	AimingIn,
+	Aimed,
+	AimingOut
+}

@@ -1,0 +1,6 @@
+public enum ColliderEnemyType
+{
+	collider_feet,
+	collider_body,
+	collider_head
+}

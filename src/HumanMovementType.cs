@@ -1,0 +1,6 @@
+public enum HumanMovementType
+{
+	Standing,
+	WalkingLeft,
+	WalkingRight
+}

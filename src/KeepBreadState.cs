@@ -1,0 +1,6 @@
+public enum KeepBreadState
+{
+	Ready,
+	Keeping,
+	Charging
+}

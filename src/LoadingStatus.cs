@@ -1,0 +1,7 @@
+public enum LoadingStatus
+{
+	PreLoading,
+	Loading,
+	Loaded,
+	Started
+}
