@@ -39,9 +39,10 @@ public class StatsPage: MonoBehaviour
 		// one third of the way down the tablet.
 		guiPosition.x=(rTablet.x+((rTablet.width/2)-100));
 		guiPosition.y=(rTablet.y+rTablet.height/3);
-		setGuiStyle();
-		// Saving runs before the rank request, so the rank is read after any score upload.
+		// Saving runs before the next level's unlock check in setGuiStyle and before the rank request,
+		// so both see this round's score.
 		SetNewRecord();
+		setGuiStyle();
 		this.GetPlayerRanking();
 	}
 
