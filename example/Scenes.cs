@@ -243,7 +243,7 @@ public static class Scenes
 /// </summary>
 public class SplashAnimation : MonoBehaviour
 {
-	public float length = 3f;
+	public float length = 2.5f;
 
 	void Start()
 	{

@@ -309,11 +309,12 @@ namespace UnityEngine
 			objects.Remove(go);
 		}
 
-		/// <summary>OnApplicationQuit for every script, as when the player closes the game.</summary>
+		/// <summary>OnApplicationQuit for every script, then the prefs saved, as when the player closes the game.</summary>
 		public static void Quit()
 		{
 			foreach (MonoBehaviour script in Scripts())
 				script.Send("OnApplicationQuit");
+			PlayerPrefs.Save();
 		}
 
 		/// <summary>Forgets every object, timer and input, as a new run of the player would.</summary>
