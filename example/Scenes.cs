@@ -216,7 +216,6 @@ public static class Scenes
 		bread.progressBarEmpty = Texture("bread_empty", 100, 20);
 		bread.progressBarFull = Texture("bread_full", 100, 20);
 		bread.heartAudioSource = bread.gameObject.AddComponent<AudioSource>();
-		bread.heartAudioSource.clip = new AudioClip { name = "heartbeat" };
 		Add<GUIManager>("GUIManager");
 	}
 

@@ -112,11 +112,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-
-		public static int seed {
-			set { random = new System.Random(value); }
-		}
+		static readonly System.Random random = new System.Random();
 
 		/// <summary>The maximum is excluded, unless it equals the minimum.</summary>
 		public static int Range(int min, int max)
