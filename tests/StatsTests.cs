@@ -9,25 +9,31 @@ public class StatsTests
 		get { return SystemInfo.deviceUniqueIdentifier; }
 	}
 
-	/// <summary>A round in Iraq for a new player Ali that scores the given points, played to the stats page.</summary>
-	static void PlayRound(int score, string serviceUrl = null)
+	/// <summary>The round under way scores the given points and is played to the stats page.</summary>
+	static void FinishRound(int score)
 	{
-		if (serviceUrl != null || ProfileManager.INSTANCE.GetSelectedPlayer() == null) {
-			Game.ToMenu(serviceUrl);
-			Game.AddPlayer("Ali");
-		} else {
-			Game.Run("click menu_btn_n", "wait 1", "key Space", "wait 0.1");
-		}
-		Game.StartRound();
 		for (; Stats.getScore() < score; Stats.AddScore(ColliderEnemyType.collider_feet, HumanDistanceType.Near))
 			Stats.AddValidShoted();
 		Game.Run("wait 61");
 	}
 
+	/// <summary>From the main page, a round in Iraq that scores the given points, to the stats page.</summary>
+	static void PlayRound(int score)
+	{
+		Game.StartRound();
+		FinishRound(score);
+	}
+
+	static void BackToMenu()
+	{
+		Game.Run("click menu_btn_n", "wait 1", "key Space", "wait 0.1");
+	}
+
 	[Fact]
 	public void TheRoundEndsInTheStatsPageWhichKeepsTheBestAndItsButtonsLoadWhatTheySay()
 	{
-		Game.Start();
+		Game.ToMenu();
+		Game.AddPlayer("Ali");
 		PlayRound(6000);
 		Assert.Equal("Stats", Application.loadedLevelName);
 		string screen = Host.Screen();
@@ -39,7 +45,7 @@ public class StatsTests
 		Game.Run("click nextLevel_btn_n", "wait 1", "key Space", "wait 0.1");
 		Assert.True(Game.Active("Syria"));
 
-		PlayRound(100);
+		FinishRound(100);
 		Assert.Equal(6000, HighScoreManager.INSTANCE.GetScoreByLevel("Iraq"));
 		Assert.Contains("ﯼﺪﻌﺑ ﻪﻠﺣﺮﻣ ﺏﺎﺼﻧ ﺪﺣ : 10000", Host.Screen());
 		Assert.DoesNotContain("nextLevel_btn_n", Host.Screen());
@@ -72,7 +78,7 @@ public class StatsTests
 	[InlineData(0, 0, 0, 0, 0, 0)]
 	public void StarsFollowTheTiersOfCiviliansAccuracyAndKills(int shots, int valid, int died, int lived, int civilians, int stars)
 	{
-		Game.Start();
+		Game.ToMenu();
 		PlayRound(0);
 		Stats.resetStats();
 		for (int i = 0; i < shots; i++)
@@ -100,18 +106,20 @@ public class StatsTests
 			Game.AddPlayer("Ali");
 			WebServiceManager service = WebServiceManager.INSTANCE;
 			Assert.Equal("1", service.GetMyRank("Bob", Id));
-			Game.Run("click profile_btn", "click Bob", "click delete_btn");
+			Game.Run("click profile_btn", "click Bob", "click delete_btn", "click back_btn");
 			Assert.Null(service.GetMyRank("Bob", Id));
 
 			service.AddUser("Reza", "other device", 6500);
-			PlayRound(6000, url);
+			PlayRound(6000);
 			Assert.Contains("ﻦﯾﻼﻧﺁ ﻪﺒﺗﺭ : 2", Host.Screen());
+			// The server's totals are set apart from the game's, so only an upload can change Ali's rank.
 			service.UpdateScore("Ali", Id, 1);
-			PlayRound(5000, url);
-			Assert.Equal("2", service.GetMyRank("Ali", Id));
-			service.UpdateScore("Reza", "other device", 6100);
-			Game.Run("click menu_btn_n", "wait 1", "key Space", "wait 0.1");
-			PlayRound(6200, url);
+			service.UpdateScore("Reza", "other device", 3000);
+			BackToMenu();
+			PlayRound(5000);
+			Assert.Contains("ﻦﯾﻼﻧﺁ ﻪﺒﺗﺭ : 2", Host.Screen());
+			BackToMenu();
+			PlayRound(6200);
 			Assert.Contains("ﻦﯾﻼﻧﺁ ﻪﺒﺗﺭ : 1", Host.Screen());
 		} finally {
 			server.Stop();
