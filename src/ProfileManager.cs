@@ -111,8 +111,8 @@ public class ProfileManager : Singleton<ProfileManager>
                 Singleton<WebServiceManager>.INSTANCE.RemoveUser(player.name, player.uniqeId);
             }
         }
-        // Reference comparison: true only when the cached selected object was passed in.
-        if (player == GetSelectedPlayer())
+        // Compared by the stored name, since the passed object need not be the cached one.
+        if (player.name.Equals(PlayerPrefs.GetString("SelectedPlayer", string.Empty)))
         {
             SetFirstPlayerAsSelected();
         }
@@ -181,7 +181,8 @@ public class ProfileManager : Singleton<ProfileManager>
         var players = GetAllPlayers();
         for (int i = 0; i < players.Count; i++)
         {
-            if (players[i].name.Equals(player.name))
+            // No player, as when none is selected, gives -1.
+            if (player != null && players[i].name.Equals(player.name))
             {
                 // Slots are 1-based.
                 return i + 1;

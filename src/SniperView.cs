@@ -110,19 +110,19 @@ public class SniperView : MonoBehaviour
     private Rect calculateScalePosition(int textureWidth, int textureHeight)
     {
         int targetHeight, targetWidth;
-        // Integer division: 1920/1080 gives 1. A 1024x512 texture gives 2, which is greater than
-        // 1, so the rect is 1920 wide and 960 high.
-        int screenRes = screenWidth / screenHeight;
-		int textureRes = textureWidth / textureHeight;
+        // Float ratios: 1920x1080 gives 1.78. A 1024x512 texture gives 2, which is greater, so
+        // the rect is 1920 wide and 960 high.
+        float screenRes = (float)screenWidth / screenHeight;
+		float textureRes = (float)textureWidth / textureHeight;
 		if (textureRes <= screenRes)
 		{
 			targetHeight = screenHeight;
-			targetWidth = screenHeight * textureRes;
+			targetWidth = (int)(screenHeight * textureRes);
 		}
 		else
 		{
 			targetWidth = screenWidth;
-			targetHeight = targetWidth / textureRes;
+			targetHeight = (int)(targetWidth / textureRes);
 		}
 
 		// Centred horizontally; top edge at y 0.

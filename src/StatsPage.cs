@@ -65,7 +65,8 @@ public class StatsPage: MonoBehaviour
 
 	void GetPlayerRanking ()
 	{
-		if(Singleton<WebServiceManager>.INSTANCE.IsInternetConnection()) {
+		// With no selected player there is no rank to ask for, so the unknown text is shown.
+		if(Singleton<WebServiceManager>.INSTANCE.IsInternetConnection() && Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer()!=null) {
 			string name=Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer().name;
 			string uniqueId=Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer().uniqeId;
 			this.playerRanking=Singleton<WebServiceManager>.INSTANCE.GetMyRank(name,uniqueId);
@@ -84,18 +85,18 @@ public class StatsPage: MonoBehaviour
 		textStyleState.textColor=Color.yellow;
 		this.textGuiStyle.normal=textStyleState;
 		this.replayButtonStyle=new GUIStyle();
-		this.replayButtonStyle.onNormal.background=this.replay_btn_n;
-		this.replayButtonStyle.onHover.background=this.replay_btn_h;
+		this.replayButtonStyle.normal.background=this.replay_btn_n;
+		this.replayButtonStyle.hover.background=this.replay_btn_h;
 		this.menuButtonStyle=new GUIStyle();
-		this.menuButtonStyle.onNormal.background=this.menu_btn_n;
-		this.menuButtonStyle.onHover.background=this.menu_btn_h;
+		this.menuButtonStyle.normal.background=this.menu_btn_n;
+		this.menuButtonStyle.hover.background=this.menu_btn_h;
 		// nextLevelButtonStyle is created only when the next level is unlocked, and OnGUI draws
 		// that button only in the same case.
 		this.nextLevelUnlocked=this.checkNextLevelUnlocked();
 		if(this.nextLevelUnlocked) {
 			this.nextLevelButtonStyle=new GUIStyle();
-			this.nextLevelButtonStyle.onNormal.background=this.menu_btn_n;
-			this.nextLevelButtonStyle.onHover.background=this.menu_btn_h;
+			this.nextLevelButtonStyle.normal.background=this.nextLevel_btn_n;
+			this.nextLevelButtonStyle.hover.background=this.nextLevel_btn_h;
 		}
 	}
 

@@ -19,11 +19,11 @@ public static class Game
 		return "http://localhost:" + port + "/";
 	}
 
-	/// <summary>A new run from the start scene; the web service points at a free port unless a url is given.</summary>
-	public static void Start(string serviceUrl = null)
+	/// <summary>A new run from the start scene, with new prefs unless a file is given; the web service points at a free port unless a url is given.</summary>
+	public static void Start(string serviceUrl = null, string prefs = null)
 	{
 		Engine.Reset();
-		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.path = prefs ?? Path.GetTempFileName();
 		typeof(ProfileManager).GetField("selectedPlayer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		KeepBread.state = KeepBreadState.Ready;
 		Host.Begin();
@@ -37,9 +37,9 @@ public static class Game
 	}
 
 	/// <summary>Started and past the loading screen and the splash: the main page is shown.</summary>
-	public static void ToMenu(string serviceUrl = null)
+	public static void ToMenu(string serviceUrl = null, string prefs = null)
 	{
-		Start(serviceUrl);
+		Start(serviceUrl, prefs);
 		Run("wait 1", "key Space", "wait 3.5");
 	}
 

@@ -51,6 +51,14 @@ public class MenuTests
 		Assert.Equal(new[] { "Ali", "Reza" }, ProfileManager.INSTANCE.GetAllPlayers().Select(p => p.name));
 		Assert.Contains("Reza - ", Game.Find<GUIText>().text);
 
+		// After a restart the selection comes from the prefs; deleting it still selects another.
+		Engine.Quit();
+		Game.ToMenu(prefs: PlayerPrefs.path);
+		Game.Run("click profile_btn", "click delete_btn");
+		Assert.Equal("Ali", Assert.Single(ProfileManager.INSTANCE.GetAllPlayers()).name);
+		Assert.StartsWith("Ali - ", Game.Find<GUIText>().text);
+		Game.Run("type Reza", "click add_btn");
+
 		Game.Run("click Ali");
 		Assert.StartsWith("Ali - ", Game.Find<GUIText>().text);
 		Game.Run("click delete_btn");

@@ -158,15 +158,21 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void ShuffleKeepsTheElementsAndMovesEachOneAndCentimetersConvert()
+	public void ShuffleKeepsTheElementsAndLeavesThemInPlaceAsOftenAsNotAndCentimetersConvert()
 	{
 		int[] numbers = Enumerable.Range(0, 10).ToArray();
 		UtilArray.ShuffleArray(numbers);
 		Assert.Equal(Enumerable.Range(0, 10), numbers.OrderBy(n => n));
-		Assert.All(Enumerable.Range(0, 10), i => Assert.NotEqual(i, numbers[i]));
-		Object[] sprites = Enumerable.Range(0, 5).Select(i => new Sprite { name = "s" + i }).ToArray();
-		UtilArray.ShuffleArray(sprites);
-		Assert.All(Enumerable.Range(0, 5), i => Assert.NotEqual("s" + i, sprites[i].name));
+		int[] kept = new int[2];
+		for (int i = 0; i < 50; i++) {
+			int[] pair = { 0, 1 };
+			UtilArray.ShuffleArray(pair);
+			Object[] sprites = { new Sprite { name = "a" }, new Sprite { name = "b" } };
+			UtilArray.ShuffleArray(sprites);
+			kept[0] += pair[0] == 0 ? 1 : 0;
+			kept[1] += sprites[0].name == "a" ? 1 : 0;
+		}
+		Assert.All(kept, k => Assert.InRange(k, 1, 49));
 		Assert.Equal(96, UtilMath.CentimeterToPixel(2.54));
 		Assert.Equal(2.5f, UtilMath.CentimeterToMeter(250));
 	}

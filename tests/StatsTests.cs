@@ -121,6 +121,14 @@ public class StatsTests
 			BackToMenu();
 			PlayRound(6200);
 			Assert.Contains("ﻦﯾﻼﻧﺁ ﻪﺒﺗﺭ : 1", Host.Screen());
+
+			// With profiles but none selected, a round saves nothing and shows no rank.
+			BackToMenu();
+			ProfileManager.INSTANCE.SetSelectedPlayer(null);
+			PlayRound(7000);
+			Assert.Contains("ﻞﮐ ﺯﺎﯿﺘﻣﺍ : 0", Host.Screen());
+			Assert.Contains("ﻦﯾﻼﻧﺁ ﻪﺒﺗﺭ : ﺺﺨﺸﻣﺎﻧ", Host.Screen());
+			Assert.Empty(Engine.errors);
 		} finally {
 			server.Stop();
 		}

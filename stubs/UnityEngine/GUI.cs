@@ -30,7 +30,7 @@ namespace UnityEngine
 		public Font font;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState(), onHover = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState();
 	}
 
 	public class GUISkin
