@@ -13,7 +13,7 @@ public class HighScoreManager:Singleton<HighScoreManager>
 
 	public string getPlayerName ()
 	{
-		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex((Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer()));
+		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex(Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer());
 		return PlayerPrefs.GetString("user"+playerIndex+"name",string.Empty);
 	}
 
@@ -29,7 +29,7 @@ public class HighScoreManager:Singleton<HighScoreManager>
 
 	public void SaveScoreByLevel (int score,string level)
 	{
-		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex((Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer()));
+		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex(Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer());
 		if(playerIndex!=-1) {
 			// The key combines player index and level name, for example "user0Iraqscore", so each
 			// profile keeps separate bests.
@@ -41,7 +41,7 @@ public class HighScoreManager:Singleton<HighScoreManager>
 
 	public int GetScoreByLevel (string level)
 	{
-		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex((Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer()));
+		int playerIndex=Singleton<ProfileManager>.INSTANCE.GetPlayerIndex(Singleton<ProfileManager>.INSTANCE.GetSelectedPlayer());
 		// An index of -1 reads "user-1…score", a key SaveScoreByLevel never writes, so the result
 		// is 0.
 		return PlayerPrefs.GetInt("user"+playerIndex+level+"score",0);

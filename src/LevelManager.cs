@@ -56,6 +56,6 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 	private void CreatePauseMenu(){
-		PauseMenu newPauseMenu = (PauseMenu)Instantiate(pauseMenu);
+		Instantiate(pauseMenu);
 	}
 }

@@ -66,11 +66,10 @@ public class ProfileManager : Singleton<ProfileManager>
         int length = GetPlayersCount();
         for (int i = 1; i <= length; i++)
         {
-            string Pname = PlayerPrefs.GetString("user" + i + "name", string.Empty);
-            if (Pname.Equals(name))
+            string playerName = PlayerPrefs.GetString("user" + i + "name", string.Empty);
+            if (playerName.Equals(name))
             {
-                Player player = GetPlayerObjectByIndex(i);
-                return player;
+                return GetPlayerObjectByIndex(i);
             }
         }
         return null;

@@ -158,7 +158,7 @@ public class SelectLevelPage: MonoBehaviour
 	{
 		Button button=getImageButton(levelName);
 		Vector3 position=button.transform.position;
-		GUIText guiText=(GUIText)Object.Instantiate(this.statsText) as GUIText;
+		GUIText guiText=(GUIText)Object.Instantiate(this.statsText);
 		guiTextList.Add(guiText);
 		guiText.transform.parent=transform;
 		// GUIText positions are in viewport space, so the world position is converted through the
@@ -172,7 +172,7 @@ public class SelectLevelPage: MonoBehaviour
 	{
 		Button button=getImageButton(levelName);
 		Vector3 position=button.transform.position;
-		GUIText guiText=(GUIText)Object.Instantiate(this.statsText) as GUIText;
+		GUIText guiText=(GUIText)Object.Instantiate(this.statsText);
 		guiTextList.Add(guiText);
 		guiText.transform.parent=transform;
 		guiText.transform.position=Camera.main.WorldToViewportPoint(position);

@@ -4,9 +4,8 @@ public class UtilMath : MonoBehaviour {
 
     public static int CentimeterToPixel(double centimeter)
     {
-        double pixelCount = -1;
         // 2.54 cm per inch, e.g. 1 cm at 254 dpi is 100 px; a dpi of 0 gives 0.
-        pixelCount = centimeter * Screen.dpi / 2.54;
+        double pixelCount = centimeter * Screen.dpi / 2.54;
         return (int)pixelCount;
     }
 
