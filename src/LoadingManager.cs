@@ -27,7 +27,7 @@ public class LoadingManager : MonoBehaviour {
     {
         levelName = name;
         isUIScene = isUI;
-        GameObject loadingManagerObject = new GameObject("LevelManager");
+        GameObject loadingManagerObject = new GameObject("LoadingManager");
         LoadingManager loadingManager = loadingManagerObject.AddComponent<LoadingManager>();
         loadingManager.StartCoroutine(loadingManager.InnerLoad());
     }

@@ -78,8 +78,8 @@ public class ProfileManager : Singleton<ProfileManager>
     public Player GetPlayerObjectByIndex(int index)
     {
         Player player = new Player();
-        // Indexes above 6 give a Player with empty name and zero scores.
-        if (index <= 6)
+        // Indexes above PROFILE_LENGTH give a Player with empty name and zero scores.
+        if (index <= PROFILE_LENGTH)
         {
             player.name = PlayerPrefs.GetString("user" + index + "name", string.Empty);
             player.uniqeId = PlayerPrefs.GetString("user" + index + "uniqeid", string.Empty);

@@ -83,11 +83,11 @@ public class Stats : MonoBehaviour {
 	}
 	
 	public static double GetEnemyKilledPercentage(){
-		int numTotalKilled  = numEnemyLived+numEnemyShoted;
-		if(numTotalKilled == 0)
+		int numTotalEnemies  = numEnemyLived+numEnemyShoted;
+		if(numTotalEnemies == 0)
 			return 0 ;
 		else
-			return numEnemyShoted * SCORE_BODY / numTotalKilled;
+			return numEnemyShoted * 100 / numTotalEnemies;
 	}
 	
 	public static double getAccuracy(){
