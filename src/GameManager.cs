@@ -48,22 +48,22 @@ public class GameManager:Singleton<GameManager>
 		}
 	}
 
-	public Level GetNextLevel (int currnetLevelIndex)
+	public Level GetNextLevel (int currentLevelIndex)
 	{
-		currnetLevelIndex+=1;
-		if(currnetLevelIndex<levelList.Length)
-			return levelList[currnetLevelIndex];
+		currentLevelIndex+=1;
+		if(currentLevelIndex<levelList.Length)
+			return levelList[currentLevelIndex];
 		return null;
 	}
 
-	public bool NextLevelUnlocked (int currnetLevelIndex)
+	public bool NextLevelUnlocked (int currentLevelIndex)
 	{
-		string currnetLevelName=GetLevelName(currnetLevelIndex);
-		int currnetLevelPoint=HighScoreManager.INSTANCE.GetScoreByLevel(currnetLevelName);
-		int nextLevelIndex=currnetLevelIndex+1;
+		string levelName=GetLevelName(currentLevelIndex);
+		int currentLevelPoint=HighScoreManager.INSTANCE.GetScoreByLevel(levelName);
+		int nextLevelIndex=currentLevelIndex+1;
 		if(nextLevelIndex<levelList.Length) {
 			Level nextLevel=levelList[nextLevelIndex];
-			if(currnetLevelPoint>=nextLevel.minRequiredScore) {
+			if(currentLevelPoint>=nextLevel.minRequiredScore) {
 				return true;
 			}
 		}

@@ -82,7 +82,7 @@ public class LevelLoader : MonoBehaviour {
 			
 			// Keeps a second blink loop from starting.
 			if(!blinkerStarted){
-				StartCoroutine(Blicker());
+				StartCoroutine(Blinker());
 			}
 			yield return StartCoroutine(WaitForPressAnyKey());
 		}
@@ -139,7 +139,7 @@ public class LevelLoader : MonoBehaviour {
 	/// <summary>
 	/// Prompt is visible for 1 s and hidden for 0.5 s, repeating.
 	/// </summary>
-	private IEnumerator Blicker(){
+	private IEnumerator Blinker(){
 		this.blinkerStarted =true;
 		while(blinkerStarted){
 			if(loadingIsBlinker){

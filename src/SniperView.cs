@@ -95,8 +95,8 @@ public class SniperView : MonoBehaviour
             if (!(KeepBread.state == KeepBreadState.Keeping)
                 && (Vector3.Distance(Input.mousePosition, oldMousePosition) == 0))
             {
-                Vector3 tempVect = Random.insideUnitSphere * Time.deltaTime;
-                transform.position += new Vector3(tempVect.x, tempVect.y);
+                Vector3 sway = Random.insideUnitSphere * Time.deltaTime;
+                transform.position += new Vector3(sway.x, sway.y);
             }
         }
         else
